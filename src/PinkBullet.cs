@@ -11,7 +11,7 @@ public class PinkBullet : MonoBehaviour {
     public static float startAngle_s = 0.0f;
     public float startAngle;
     
-    public RipTrace ripTrace;
+    public Trace ripTrace;
 
     CrossHairPositioner plane;
     Vector3 dir;
