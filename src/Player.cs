@@ -67,6 +67,7 @@ public class Player : MonoBehaviour {
 		// プレイヤーの状態
 		if(!death && EmmiterScript.play == false) {
 			boomInstance.transform.position = this.transform.position;
+			boomInstance.CreateTrace(EmmiterScript.crashDir);
 			ani.CrossFade("idle") ;
 			eTime = 0f ;
 			death = true;
