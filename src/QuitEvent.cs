@@ -30,16 +30,13 @@ public class QuitEvent : MonoBehaviour
 	{
 		if (Input.GetKeyUp(KeyCode.Escape) || Input.GetKeyUp(KeyCode.Escape))
 		{
-			// Back toggles the dialog, so a second press closes it. The game is paused only when
-			// the dialog opens during play.
+			// Back toggles the dialog, so a second press closes it. During play the game pauses
+			// as the dialog opens and goes on as it closes, as with Cancel.
 			Device.bBackKey = !Device.bBackKey;
 
-			if (Device.bBackKey)
+			if (EmmiterScript.playState == PlayState.Play)
 			{
-				if (EmmiterScript.playState == PlayState.Play)
-				{
-					EmmiterScript.Pause();
-				}
+				EmmiterScript.Pause();
 			}
 		}
 	}
