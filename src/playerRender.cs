@@ -1,8 +1,8 @@
 using UnityEngine;
 
 public class playerRender : MonoBehaviour {
-  Camera skyCamera;
-  Camera worldCamera;
+  public Camera skyCamera;
+  public Camera worldCamera;
   Material mat;
   RenderTexture rt;
   
