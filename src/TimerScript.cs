@@ -55,7 +55,7 @@ public class TimerScript : MonoBehaviour
             float time = Mathf.Round(labTime * 100.0f) / 100.0f; 
             float num1 = Mathf.Floor(time);
             float num2 = time - num1;
-            num2 = Mathf.Floor(num2 * 100) / 100;
+            num2 = Mathf.Round(num2 * 100) / 100;
             string str = num2.ToString();
             // Pads the fraction text to four characters: "0" becomes "0.00" and "0.5" becomes
             // "0.50", so Substring(1, 3) always takes ".cc".
