@@ -128,10 +128,10 @@ public static class Scenes
 		GameObject ball = new GameObject("Ball");
 		ball.transform.position = new Vector3(0, -59, 0);
 		ball.transform.localScale = new Vector3(2, 2, 2);
-		ball.AddComponent<Rigidbody>().drag = 1;
+		ball.AddComponent<Rigidbody>().drag = 20;
 		ball.AddComponent<AudioSource>().clip = Clip("wall", 0.2f);
 		Controller controller = ball.AddComponent<Controller>();
-		controller.force = 60;
+		controller.force = 2400;
 		controller.UseAccelerometer = useAccelerometer;
 
 		GameObject crosshair = new GameObject("CrossHair");

@@ -157,7 +157,7 @@ namespace UnityEngine
 			touching = hits;
 		}
 
-		/// <summary>Moves by the step unless a collider is in the way; then the ball stops on that axis.</summary>
+		/// <summary>Moves by the step; a collider in the way stops the ball against its face.</summary>
 		private BoxCollider[] Move(Vector3 step)
 		{
 			Vector3 p = transform.position + step;
@@ -167,9 +167,13 @@ namespace UnityEngine
 				Vector3 c = b.transform.position, h = b.transform.localScale * 0.5f;
 				return Mathf.Abs(p.x - c.x) < h.x + r && Mathf.Abs(p.y - c.y) < h.y + r && Mathf.Abs(p.z - c.z) < h.z + r;
 			}).ToArray();
-			if (hits.Length == 0) transform.position = p;
-			else if (step.x != 0) velocity.x = 0;
-			else velocity.z = 0;
+			foreach (BoxCollider b in hits)
+			{
+				Vector3 c = b.transform.position, h = b.transform.localScale * 0.5f;
+				if (step.x != 0) { p.x = c.x - System.Math.Sign(step.x) * (h.x + r); velocity.x = 0; }
+				if (step.z != 0) { p.z = c.z - System.Math.Sign(step.z) * (h.z + r); velocity.z = 0; }
+			}
+			transform.position = p;
 			return hits;
 		}
 	}
