@@ -1,0 +1,390 @@
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>One short test a job of shared/JOBS.md, on the host's scenes as a player drives them.</summary>
+public class JobTests : Play
+{
+	[Fact]
+	public void Job01_MainMenu()
+	{
+		Click(390, 215);
+		Wait(1);
+		Assert.Equal("Texture/Title/title", Find("Title").guiTexture.texture.name);
+		Program.Key(KeyCode.Escape);
+		Click(390, 215);
+		Program.Key(KeyCode.Escape);
+		Assert.DoesNotContain("sound button", Engine.log);
+
+		int[] levels = { 1, 2, 3 };
+		Vector2[] buttons = { new Vector2(390, 215), new Vector2(370, 275), new Vector2(455, 20) };
+		for (int i = 0; i < 3; i++)
+		{
+			Engine.Load(0);
+			Wait(1);
+			Click(buttons[i].x, buttons[i].y);
+			Wait(0.25f);
+			Assert.Equal(0f, Find("OpenPanel").guiTexture.color.a);
+			Wait(1.2f);
+			Assert.Equal(levels[i], Engine.level);
+		}
+
+		CultureInfo.CurrentUICulture = new CultureInfo("en-US");
+		Engine.Load(0);
+		Wait(1);
+		Assert.Equal("Texture/Title/Eng/title", Find("Title").guiTexture.texture.name);
+		Assert.False(Shows("credit_button"));
+	}
+
+	[Fact]
+	public void Job02_Steering()
+	{
+		Game(false);
+		GameObject ball = Find("Ball");
+		Input.axes["Horizontal"] = -1;
+		Wait(0.5f);
+		Assert.Contains("animation Character(Clone) run", Engine.log);
+		Assert.Contains("sound accelerate", Engine.log);
+		Assert.DoesNotContain("sound wall", Engine.log);
+		Wait(1.5f);
+		Assert.Contains("sound wall", Engine.log);
+		Assert.InRange(ball.transform.position.x, -64f, -62f);
+		Assert.InRange(Player.curPos.x - ball.transform.position.x, -0.5f, 0.5f);
+		Assert.InRange((Find("Player").transform.localRotation * Vector3.forward).x, -1.01f, -0.9f);
+		Assert.Equal(-33f, Find("Main Camera").transform.position.x);
+	}
+
+	[Fact]
+	public void Job03_Bullets()
+	{
+		Game(true);
+		string[] kinds = { "Emit Texture", "EmitBlack", "EmitGreen2", "EmitPink", "EmitGreen Texture" };
+		float[] first = { -1, -1, -1, -1, -1 };
+		for (int frame = 67; frame < 19 * 60; frame++)
+		{
+			if (frame % 60 == 0) Player.SetInvincible();
+			Program.Frame();
+			for (int k = 0; k < kinds.Length; k++)
+				if (first[k] < 0 && Count(kinds[k]) > 0) first[k] = frame / 60f;
+		}
+		Assert.InRange(first[0], 1f, 2f);
+		Assert.InRange(first[1], 8f, 8.1f);
+		Assert.InRange(first[2], 12f, 12.1f);
+		Assert.InRange(first[3], 15f, 15.1f);
+		Assert.InRange(first[4], 17f, 17.1f);
+
+		Vector2 aim = new Vector2(CrossHairPositioner.pos.x, CrossHairPositioner.pos.y);
+		GameObject[] bullets = Engine.Live().Where(g => g.name.StartsWith("Emit Texture") && g.guiTexture != null).ToArray();
+		float[] before = bullets.Select(b => Vector2.Distance(Centre(b), aim)).ToArray();
+		Program.Frame();
+		Program.Frame();
+		for (int i = 0; i < bullets.Length; i++)
+			if (bullets[i] != null) Assert.True(Vector2.Distance(Centre(bullets[i]), aim) < before[i]);
+	}
+
+	[Fact]
+	public void Job04_GameOver()
+	{
+		Game(true);
+		PlayToTheFirstHit();
+		TimerScript timer = Find("Timer").GetComponent<TimerScript>();
+		string record = timer.GetRecode();
+		Vector3 crash = Find("Player").transform.position;
+		Program.Frame();
+		Assert.Equal(5, Count("Trace(Clone)"));
+		Assert.Equal(1, Count("CrashEffect(Clone)"));
+		Assert.Contains("sound die", Engine.log);
+		Wait(3.1f);
+		Assert.Equal(0, Count("Trace(Clone)") + Count("CrashEffect(Clone)"));
+		Assert.Equal(record, timer.GetRecode());
+		Assert.NotEqual(crash, Find("Player").transform.position);
+	}
+
+	[Fact]
+	public void Job05_Timer()
+	{
+		Engine.Load(1);
+		Wait(1.05f);
+		GUIText text = Find("Timer").GetComponent<GUIText>();
+		Assert.Equal("1.05 sec", text.text);
+		Wait(0.95f);
+		Assert.Equal("2.00 sec", text.text);
+		Wait(0.5f);
+		Assert.Equal("2.50 sec", text.text);
+		Click(240, 160);
+		Assert.Equal("", text.text);
+	}
+
+	[Fact]
+	public void Job06_Items()
+	{
+		UnityEngine.Random.seed = 1;
+		Game(false);
+		Wait(18.8f);
+		Assert.Null(ItemGenerator.createdItem);
+		Wait(0.2f);
+		GameObject item = ItemGenerator.createdItem;
+		Assert.NotNull(item);
+
+		GameObject mesh = Find(item.name + " TimeStopMesh"), arrow = Find("Arrow");
+		mesh.transform.position = new Vector3(0, -60, 10);
+		Wait(0.1f);
+		Assert.False(arrow.renderer.enabled);
+		mesh.transform.position = new Vector3(60, -60, 40);
+		Wait(0.1f);
+		Assert.True(arrow.renderer.enabled);
+		Vector3 pointing = arrow.transform.localRotation * new Vector3(1, 0, 0);
+		Assert.InRange(pointing.x, 0.82f, 0.84f);
+		Assert.InRange(pointing.y, 0.54f, 0.57f);
+
+		while (ItemGenerator.elipseTime < 5.95f) Program.Frame();
+		Assert.Equal(1f, mesh.renderer.material.color.a);
+		HashSet<float> alphas = new HashSet<float>();
+		int frames = 0;
+		for (; ItemGenerator.createdItem != null; frames++)
+		{
+			alphas.Add(mesh.renderer.material.color.a);
+			Program.Frame();
+		}
+		Assert.Equal(new HashSet<float> { 0f, 1f }, alphas);
+		Assert.InRange(frames, 120, 125);
+		Assert.True(mesh == null);
+	}
+
+	[Fact]
+	public void Job07_Pause()
+	{
+		Game(true);
+		Click(240, 160);
+		Assert.True(EmmiterScript.pause);
+		Assert.Equal(PlayState.Stop, EmmiterScript.playState);
+		Wait(0.5f);
+		GUITexture panel = Find("Continue(Clone)").GetComponentsInChildren<GUITexture>()[0];
+		Assert.InRange(panel.color.a, 0.33f, 0.4f);
+		Rect bullet = Find("Emit Texture Object1").guiTexture.pixelInset;
+		Wait(0.5f);
+		Assert.Equal(bullet, Find("Emit Texture Object1").guiTexture.pixelInset);
+
+		Click(240, 160);
+		Wait(0.5f);
+		Assert.True(EmmiterScript.IsPlay());
+		Assert.Equal(PlayState.Play, EmmiterScript.playState);
+		Assert.Equal(0f, panel.color.a);
+	}
+
+	[Fact]
+	public void Job08_Result()
+	{
+		Game(true);
+		PlayToTheFirstHit();
+		Wait(0.6f);
+		string time = Find("Timer").GetComponent<TimerScript>().GetRecode();
+		Assert.True(Shows("\"" + time + " sec\""));
+		Assert.True(Shows("new_record"));
+		Assert.Equal(float.Parse(time), PlayerPrefs.GetFloat("record1"));
+		Assert.NotEqual("", PlayerPrefs.GetString("registerds1"));
+
+		PlayerPrefs.SetFloat("record1", 999f);
+		Click(250, 160);
+		Wait(0.4f);
+		Assert.True(EmmiterScript.play);
+		Assert.NotEqual("", Find("Timer").GetComponent<GUIText>().text);
+		PlayToTheFirstHit();
+		Wait(0.6f);
+		Assert.False(Shows("new_record"));
+		Click(440, 20);
+		Wait(0.4f);
+		Assert.Equal(0, Engine.level);
+	}
+
+	[Fact]
+	public void Job09_Records()
+	{
+		PlayerPrefs.SetFloat("record1", 30.5f);
+		PlayerPrefs.SetString("registerds1", "12/01 10:00:00");
+		PlayerPrefs.SetFloat("record2", 20.25f);
+		PlayerPrefs.SetString("registerds2", "12/02 11:00:00");
+		Engine.Load(2);
+		Wait(1.1f);
+		Assert.Equal(2, GUI.list.Count(g => g.EndsWith("\"30.5\"")));
+		Assert.True(Shows("\"12/01 10:00:00\""));
+		Assert.True(Shows("\"20.25\""));
+		Assert.True(Shows("\"12/02 11:00:00\""));
+		Click(440, 20);
+		Wait(1.5f);
+		Assert.Equal(0, Engine.level);
+	}
+
+	[Fact]
+	public void Job10_Credits()
+	{
+		Engine.Load(3);
+		Wait(1.1f);
+		Click(440, 20);
+		Wait(1.5f);
+		Assert.Equal(0, Engine.level);
+	}
+
+	[Fact]
+	public void Job11_QuitDialog()
+	{
+		Game(true);
+		Program.Key(KeyCode.Escape);
+		Assert.True(EmmiterScript.pause);
+		Assert.True(Shows("Quit_OK"));
+		Program.Key(KeyCode.Escape);
+		Assert.True(EmmiterScript.IsPlay());
+		Assert.False(Shows("Quit_OK"));
+
+		Program.Key(KeyCode.Escape);
+		Click(287, 183);
+		Assert.False(Device.bBackKey);
+		Assert.True(EmmiterScript.IsPlay());
+
+		Program.Key(KeyCode.Escape);
+		Click(192, 183);
+		Assert.True(Engine.quit);
+	}
+
+	[Fact]
+	public void Job12_ResetRecords()
+	{
+		AchieveMng records = new GameObject("Achievements").AddComponent<AchieveMng>();
+		Program.Frame();
+		records.SetScore(3.5f);
+		Assert.Equal(3.5f, PlayerPrefs.GetFloat("record1"));
+		records.ResetScore();
+		Assert.Equal(0f, PlayerPrefs.GetFloat("record1"));
+		Assert.Equal("", PlayerPrefs.GetString("registerds1"));
+	}
+
+	[Fact]
+	public void Job13_CrosshairByKeys()
+	{
+		GameObject plane = new GameObject("Plane");
+		plane.AddComponent<GUITexture>().pixelInset = new Rect(100, 100, 16, 16);
+		plane.AddComponent<planeScript>().speed = 100;
+		Input.axes["Horizontal"] = 1;
+		Input.axes["Vertical"] = -1;
+		Wait(0.5f);
+		Assert.Equal(new Rect(150, 50, 16, 16).ToString(), plane.guiTexture.pixelInset.ToString());
+		Wait(5);
+		Assert.Equal(new Rect(464, 0, 16, 16), plane.guiTexture.pixelInset);
+		Input.axes["Vertical"] = 1;
+		Wait(5);
+		Assert.Equal(new Rect(464, 304, 16, 16), plane.guiTexture.pixelInset);
+	}
+
+	[Fact]
+	public void Job14_CubeTurnsWithTheTilt()
+	{
+		GameObject cube = new GameObject("Cube");
+		cube.AddComponent<Cube>();
+		Input.acceleration = new Vector3(0.5f, 0, 0);
+		Program.Frame();
+		Program.Frame();
+		Vector3 up = cube.transform.localRotation * Vector3.up;
+		Assert.InRange(up.z, 0.17f, 0.18f);
+	}
+
+	[Fact]
+	public void Job14_MeshRotatorFacesItsTargetAndHides()
+	{
+		GameObject g = new GameObject("Rotator");
+		g.AddComponent<MeshRenderer>();
+		MeshRotator rotator = g.AddComponent<MeshRotator>();
+		rotator.LooAtTarget(new Vector3(0, 0, -10));
+		Program.Frame();
+		Vector3 right = g.transform.localRotation * new Vector3(1, 0, 0);
+		Assert.InRange(right.z, -1.01f, -0.99f);
+		rotator.SetEnable(false);
+		Assert.False(g.renderer.enabled);
+	}
+
+	[Fact]
+	public void Job14_TouchPanelSlidesAndFlings()
+	{
+		TouchPanel panel = new GameObject("Panel").AddComponent<TouchPanel>();
+		panel.SetRect(new Rect(0, 0, 480, 320));
+		Program.Frame();
+		foreach (float x in new[] { 100f, 110f, 125f })
+		{
+			Input.touches = new[] { new Touch { position = new Vector2(x, 200) } };
+			Program.Frame();
+		}
+		Assert.Equal(25f, panel.GetSlideX());
+		Input.touches = new Touch[0];
+		Program.Frame();
+		Assert.Equal(55f, panel.GetSlideX());
+		Assert.Equal(0f, panel.GetSlideY());
+	}
+
+	[Fact]
+	public void Job14_BulletRendererSharesTheQuad()
+	{
+		GameObject g = new GameObject("Bullet");
+		BulletRenderer bullet = g.AddComponent<BulletRenderer>();
+		bullet.meshFilter = g.AddComponent<MeshFilter>();
+		bullet.meshRenderer = g.AddComponent<MeshRenderer>();
+		Program.Frame();
+		Mesh mesh = bullet.meshFilter.mesh;
+		Assert.Equal(new[] { 0, 1, 2, 1, 3, 2 }, mesh.triangles);
+		Assert.Equal(new Vector3(0.5f, 0f, -0.5f), mesh.vertices[3]);
+		bullet.SetEnabled(false);
+		Assert.False(g.renderer.enabled);
+	}
+
+	[Fact]
+	public void Job14_PlayerRenderDrawsBothCamerasOnTheScreen()
+	{
+		GameObject g = new GameObject("Display");
+		g.AddComponent<Camera>();
+		playerRender render = g.AddComponent<playerRender>();
+		render.skyCamera = new GameObject("Sky").AddComponent<Camera>();
+		render.worldCamera = new GameObject("World").AddComponent<Camera>();
+		Engine.log.Clear();
+		Program.Frame();
+		Assert.Equal("MyRenderTex", render.skyCamera.targetTexture.name);
+		Assert.Same(render.skyCamera.targetTexture, render.worldCamera.targetTexture);
+		Assert.Contains("material shader material pass 0 texture MyRenderTex", Engine.log);
+		Assert.Contains("GL quads on screen", Engine.log);
+	}
+
+	[Fact]
+	public void Job15_StraightScore()
+	{
+		StraightScore high = new StraightScore(10f, 2, false);
+		StraightScore low = new StraightScore(10f, 2, true);
+		foreach (float score in new[] { 12f, 10f, 8f, 11f })
+		{
+			high.SetScore(score);
+			low.SetScore(score);
+		}
+		Assert.Equal(1, high.Count);
+		Assert.False(high.IsComplete());
+		Assert.Equal(0, low.Count);
+		low.SetScore(9f);
+		low.SetScore(10f);
+		Assert.True(low.IsComplete());
+	}
+
+	[Fact]
+	public void Job15_TextureMgr()
+	{
+		TextureMgr textures = TextureMgr.GetInstance();
+		int[] points = { 1099, 1100, 1299, 1300, 1599, 1600, 1999, 2000 };
+		string[] names = { "Beginner", "Expert", "Expert", "Master", "Master", "Conquerror", "Conquerror", "Legend" };
+		for (int i = 0; i < points.Length; i++)
+		{
+			Assert.Equal(names[i], textures.GetGradeName(points[i]));
+			Assert.Equal((i + 1) / 2, textures.GetGradeNum(points[i]));
+		}
+		Texture legend = textures.GetGradeTex(2500);
+		Assert.Equal("Texture/Legend", legend.name);
+		Assert.Same(legend, textures.GetTex("Legend"));
+		Assert.Null(textures.GetTex("Missing"));
+		Assert.Null(textures.GetCharacterTex("Missing"));
+	}
+}
