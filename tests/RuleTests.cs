@@ -47,7 +47,7 @@ public class RuleTests : Play
 			checks.Add(check.Draw());
 			pushes.Add(push.Draw());
 		}
-		Assert.Single(checks.Where(c => c));
+		Assert.Single(checks, c => c);
 		Assert.InRange(checks.IndexOf(true), 17, 18);
 		Assert.Equal(checks.IndexOf(true), pushes.IndexOf(true));
 		Assert.True(pushes.Skip(pushes.IndexOf(true)).All(p => p));

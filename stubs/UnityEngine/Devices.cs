@@ -4,7 +4,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public enum HideFlags { None, HideAndDontSave }
+	public enum HideFlags { HideAndDontSave }
 
 	public class Shader : Object
 	{
@@ -82,7 +82,7 @@ namespace UnityEngine
 
 	public class TrailRenderer : Renderer { }
 
-	public class Camera : Behaviour
+	public class Camera : Component
 	{
 		public float fieldOfView = 60f;
 		public RenderTexture targetTexture;
@@ -100,7 +100,7 @@ namespace UnityEngine
 		public float length = 1f;
 	}
 
-	public class AudioSource : Behaviour
+	public class AudioSource : Component
 	{
 		public AudioClip clip;
 		private float started = float.MinValue;
@@ -114,9 +114,9 @@ namespace UnityEngine
 		public bool isPlaying { get { return clip != null && Time.time - started < clip.length; } }
 	}
 
-	public class Animation : Behaviour
+	public class Animation : Component
 	{
-		public string playing;
+		private string playing;
 
 		public void CrossFade(string animation)
 		{
@@ -135,13 +135,13 @@ namespace UnityEngine
 	public class BoxCollider : Component { }
 
 	/// <summary>
-	/// A ball of the object's scale: forces move it in FixedUpdate, and it stops at the box colliders
+	/// A ball of the object's scale and a mass of 1: forces move it in FixedUpdate, and it stops at the box colliders
 	/// of the scene, sending OnCollisionEnter with the collider it meets.
 	/// </summary>
 	public class Rigidbody : Component
 	{
-		public Vector3 velocity;
-		public float mass = 1f, drag;
+		private Vector3 velocity;
+		public float drag;
 		private Vector3 force;
 		private BoxCollider[] touching = new BoxCollider[0];
 
@@ -149,7 +149,7 @@ namespace UnityEngine
 
 		internal void Step(float dt)
 		{
-			velocity = (velocity + force * (dt / mass)) * Mathf.Clamp(1f - drag * dt, 0f, 1f);
+			velocity = (velocity + force * dt) * Mathf.Clamp(1f - drag * dt, 0f, 1f);
 			force = Vector3.zero;
 			BoxCollider[] hits = Move(new Vector3(velocity.x * dt, 0, 0)).Concat(Move(new Vector3(0, 0, velocity.z * dt))).ToArray();
 			foreach (BoxCollider box in hits.Except(touching).Distinct())

@@ -155,7 +155,7 @@ namespace UnityEngine
 		public static void Log(object message) { Console.Error.WriteLine(message); }
 	}
 
-	public enum SystemLanguage { English, Korean, Japanese, Unknown }
+	public enum SystemLanguage { English, Unknown }
 
 	public static class Application
 	{
@@ -169,18 +169,12 @@ namespace UnityEngine
 		{
 			get
 			{
-				switch (CultureInfo.CurrentUICulture.TwoLetterISOLanguageName)
-				{
-					case "en": return SystemLanguage.English;
-					case "ko": return SystemLanguage.Korean;
-					case "ja": return SystemLanguage.Japanese;
-					default: return SystemLanguage.Unknown;
-				}
+				return CultureInfo.CurrentUICulture.TwoLetterISOLanguageName == "en" ? SystemLanguage.English : SystemLanguage.Unknown;
 			}
 		}
 	}
 
-	public enum iPhoneScreenOrientation { Portrait, LandscapeLeft }
+	public enum iPhoneScreenOrientation { LandscapeLeft }
 
 	public static class iPhoneSettings
 	{

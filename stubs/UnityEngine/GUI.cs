@@ -67,14 +67,14 @@ namespace UnityEngine
 
 	public class Texture2D : Texture { }
 
-	public class GUITexture : Behaviour
+	public class GUITexture : Component
 	{
 		public Texture texture;
 		public Rect pixelInset;
 		public Color color = new Color(0.5f, 0.5f, 0.5f, 0.5f);
 	}
 
-	public class GUIText : Behaviour
+	public class GUIText : Component
 	{
 		public string text = "";
 		public Material material = new Material();
