@@ -96,7 +96,9 @@ public class JobTests : Play
 		Assert.Equal(5, Count("Trace(Clone)"));
 		Assert.Equal(1, Count("CrashEffect(Clone)"));
 		Assert.Contains("sound die", Engine.log);
-		Wait(3.1f);
+		Wait(1.5f);
+		Assert.InRange(Find("Trace(Clone)").renderer.material.color.a, 0.29f, 0.31f);
+		Wait(1.6f);
 		Assert.Equal(0, Count("Trace(Clone)") + Count("CrashEffect(Clone)"));
 		Assert.Equal(record, timer.GetRecode());
 		Assert.NotEqual(crash, Find("Player").transform.position);
