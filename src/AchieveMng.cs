@@ -42,8 +42,7 @@ public class AchieveMng : MonoBehaviour
 
 	public void Save (float curRecord)
 	{
-		// Uses 12-hour "hh" with no AM/PM, so 01:00 and 13:00 print the same.
-		string registered = DateTime.Now.ToString ("MM/dd hh:mm:ss");
+		string registered = DateTime.Now.ToString ("MM/dd HH:mm:ss");
 
 		records.Remove (curRecord);
 		records.Add (curRecord, registered);

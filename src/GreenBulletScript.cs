@@ -68,7 +68,7 @@ public class GreenBulletScript : MonoBehaviour {
     // mapping in Move.
     meshDir.z = meshDir.y;
     meshDir.y = 0;
-    mesh.transform.localRotation = Quaternion.FromToRotation(Vector3.forward, meshDir) * defaultAngle;
+    if(mesh != null) mesh.transform.localRotation = Quaternion.FromToRotation(Vector3.forward, meshDir) * defaultAngle;
   }
 
   bool IsCrash() {

@@ -70,7 +70,7 @@ public class GreenBulletScript2 : MonoBehaviour {
     meshDir = dir;
     meshDir.z = meshDir.y;
     meshDir.y = 0;
-    mesh.transform.localRotation = Quaternion.FromToRotation(Vector3.forward, meshDir) * defaultAngle;
+    if(mesh != null) mesh.transform.localRotation = Quaternion.FromToRotation(Vector3.forward, meshDir) * defaultAngle;
   }
 
   bool IsCrash() {

@@ -44,6 +44,8 @@ public class OpenPanel : MonoBehaviour
 			loading = true;
 			next = index;
 			close = true;
+			// The fade-out takes over from a fade-in that has not ended.
+			first = false;
 		}
 	}
 

@@ -45,9 +45,9 @@ public class TextureMgr
 			Debug.Log("Texture Load Fail " + texName);
 			return null;
 		}
-		// Hashtable.Add throws on a duplicate key. GetCharacterTex shares this cache with an
+		// A reload replaces the destroyed entry. GetCharacterTex shares this cache with an
 		// unprefixed path, so the same name can give either texture.
-		texture_.Add(texName, ret);
+		texture_[texName] = ret;
 
 		return ret;
 	}
@@ -66,7 +66,7 @@ public class TextureMgr
 			Debug.Log("Texture Load Fail " + texName);
 			return null;
 		}
-		texture_.Add(texName, ret);
+		texture_[texName] = ret;
 		
 		return ret;
 	}

@@ -56,7 +56,7 @@ public class TimerScript : MonoBehaviour
             float num1 = Mathf.Floor(time);
             float num2 = time - num1;
             num2 = Mathf.Round(num2 * 100) / 100;
-            string str = num2.ToString();
+            string str = num2.ToString(System.Globalization.CultureInfo.InvariantCulture);
             // Pads the fraction text to four characters: "0" becomes "0.00" and "0.5" becomes
             // "0.50", so Substring(1, 3) always takes ".cc".
             if (str.Length < 2)

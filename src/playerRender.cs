@@ -22,6 +22,10 @@ public class playerRender : MonoBehaviour {
     mat.shader.hideFlags = HideFlags.HideAndDontSave;
     mat.hideFlags = HideFlags.HideAndDontSave;
 	}
+
+  void OnDestroy() {
+    Destroy(rt);
+  }
   
   void OnRenderImage(RenderTexture source, RenderTexture dest) {
     RenderTexture.active = dest;

@@ -30,6 +30,11 @@ public class JobTests : Play
 			Wait(1.2f);
 			Assert.Equal(levels[i], Engine.level);
 		}
+		Engine.Load(0);
+		Wait(0.55f);
+		Click(390, 215);
+		Wait(1.5f);
+		Assert.Equal(1, Engine.level);
 
 		CultureInfo.CurrentUICulture = new CultureInfo("en-US");
 		Engine.Load(0);
@@ -199,6 +204,15 @@ public class JobTests : Play
 		Click(440, 20);
 		Wait(0.4f);
 		Assert.Equal(0, Engine.level);
+
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+		Game(false);
+		Wait(0.9f);
+		EmmiterScript.Stop(Vector3.forward);
+		Find("Timer").GetComponent<TimerScript>().Stop();
+		Wait(0.6f);
+		Assert.True(Shows("\"2.00 sec\""));
+		Assert.Contains(2f, Enumerable.Range(1, 5).Select(i => PlayerPrefs.GetFloat("record" + i)));
 	}
 
 	[Fact]
@@ -386,6 +400,9 @@ public class JobTests : Play
 		Texture legend = textures.GetGradeTex(2500);
 		Assert.Equal("Texture/Legend", legend.name);
 		Assert.Same(legend, textures.GetTex("Legend"));
+		UnityEngine.Object.Destroy(legend);
+		Program.Frame();
+		Assert.Equal("Texture/Legend", textures.GetTex("Legend").name);
 		Assert.Null(textures.GetTex("Missing"));
 		Assert.Null(textures.GetCharacterTex("Missing"));
 	}

@@ -23,6 +23,7 @@ public abstract class Play : IDisposable
 		EmmiterScript.playState = PlayState.Play;
 		Engine.quit = false;
 		CultureInfo.CurrentUICulture = new CultureInfo("ko-KR");
+		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 		Program.Start(false);
 	}
 

@@ -97,7 +97,7 @@ namespace UnityEngine
 				if (p.rate > 0) p.due += p.rate;
 				else invokes.Remove(p);
 			}
-			foreach (Object o in destroys.ToArray()) Remove(o);
+			for (int i = 0; i < destroys.Count; i++) Remove(destroys[i]);
 			destroys.Clear();
 			invokes.RemoveAll(p => p.behaviour == null);
 			if (nextLevel >= 0)
@@ -114,22 +114,26 @@ namespace UnityEngine
 				if (b != null && b.gameObject != null) b.Call(method);
 		}
 
-		/// <summary>Destroys an object with all below it, or one component, calling OnDisable.</summary>
+		/// <summary>
+		/// Destroys an object with all below it, one component or an asset, calling OnDisable and
+		/// OnDestroy.
+		/// </summary>
 		private static void Remove(Object o)
 		{
 			if (o == null) return;
 			GameObject g = o as GameObject;
 			if (g == null)
 			{
-				Component c = (Component)o;
-				if (c is MonoBehaviour) ((MonoBehaviour)c).Call("OnDisable");
-				c.destroyed = true;
+				Component c = o as Component;
+				o.destroyed = true;
+				if (c == null) return;
+				if (c is MonoBehaviour) { ((MonoBehaviour)c).Call("OnDisable"); ((MonoBehaviour)c).Call("OnDestroy"); }
 				c.gameObject.components.Remove(c);
 				return;
 			}
 			foreach (GameObject part in g.Tree().ToArray())
 			{
-				foreach (MonoBehaviour b in part.components.OfType<MonoBehaviour>().ToArray()) b.Call("OnDisable");
+				foreach (MonoBehaviour b in part.components.OfType<MonoBehaviour>().ToArray()) { b.Call("OnDisable"); b.Call("OnDestroy"); }
 				part.destroyed = true;
 				foreach (Component c in part.components) c.destroyed = true;
 			}
