@@ -22,6 +22,7 @@ public abstract class Play : IDisposable
 		Device.bBackKey = false;
 		EmmiterScript.playState = PlayState.Play;
 		Engine.quit = false;
+		Engine.log.Clear();
 		CultureInfo.CurrentUICulture = new CultureInfo("ko-KR");
 		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 		Program.Start(false);

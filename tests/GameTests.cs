@@ -4,11 +4,11 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>One short test a job of shared/JOBS.md, on the host's scenes as a player drives them.</summary>
-public class JobTests : Play
+/// <summary>One short test for each thing the game does, on the host's scenes as a player drives them.</summary>
+public class GameTests : Play
 {
 	[Fact]
-	public void Job01_MainMenu()
+	public void Main_menu_buttons_fade_to_their_levels()
 	{
 		Click(390, 215);
 		Wait(1);
@@ -44,7 +44,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void Job02_Steering()
+	public void Keys_roll_the_ball_and_the_character_runs_after_it()
 	{
 		Game(false);
 		GameObject ball = Find("Ball");
@@ -62,7 +62,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void Job03_Bullets()
+	public void Bullets_come_in_their_order_and_fly_at_the_crosshair()
 	{
 		Game(true);
 		string[] kinds = { "Emit Texture", "EmitBlack", "EmitGreen2", "EmitPink", "EmitGreen Texture" };
@@ -90,7 +90,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void Job04_GameOver()
+	public void A_hit_ends_the_round_with_traces_that_fade()
 	{
 		Game(true);
 		PlayToTheFirstHit();
@@ -110,7 +110,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void Job05_Timer()
+	public void Timer_shows_the_time_in_hundredths()
 	{
 		Engine.Load(1);
 		Wait(1.05f);
@@ -125,7 +125,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void Job06_Items()
+	public void Items_spawn_show_the_arrow_and_blink_out()
 	{
 		UnityEngine.Random.seed = 1;
 		Game(false);
@@ -161,7 +161,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void Job07_Pause()
+	public void A_tap_pauses_and_the_overlay_resumes_play()
 	{
 		Game(true);
 		Click(240, 160);
@@ -182,7 +182,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void Job08_Result()
+	public void Result_screen_saves_the_time_and_retries_or_exits()
 	{
 		Game(true);
 		PlayToTheFirstHit();
@@ -216,7 +216,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void Job09_Records()
+	public void Records_screen_lists_the_saved_times()
 	{
 		PlayerPrefs.SetFloat("record1", 30.5f);
 		PlayerPrefs.SetString("registerds1", "12/01 10:00:00");
@@ -234,7 +234,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void Job10_Credits()
+	public void Credits_screen_goes_back_to_the_menu()
 	{
 		Engine.Load(3);
 		Wait(1.1f);
@@ -244,7 +244,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void Job11_QuitDialog()
+	public void Back_key_opens_the_quit_dialog()
 	{
 		Game(true);
 		Program.Key(KeyCode.Escape);
@@ -265,7 +265,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void Job12_ResetRecords()
+	public void Reset_clears_the_records()
 	{
 		AchieveMng records = new GameObject("Achievements").AddComponent<AchieveMng>();
 		Program.Frame();
@@ -277,7 +277,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void Job13_CrosshairByKeys()
+	public void Keys_move_the_crosshair_within_the_screen()
 	{
 		GameObject plane = new GameObject("Plane");
 		plane.AddComponent<GUITexture>().pixelInset = new Rect(100, 100, 16, 16);
@@ -294,7 +294,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void Job14_CubeTurnsWithTheTilt()
+	public void Cube_turns_with_the_tilt()
 	{
 		GameObject cube = new GameObject("Cube");
 		cube.AddComponent<Cube>();
@@ -306,7 +306,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void Job14_MeshRotatorFacesItsTargetAndHides()
+	public void Mesh_rotator_faces_its_target_and_hides()
 	{
 		GameObject g = new GameObject("Rotator");
 		g.AddComponent<MeshRenderer>();
@@ -320,7 +320,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void Job14_TouchPanelSlidesAndFlings()
+	public void Touch_panel_slides_and_flings()
 	{
 		TouchPanel panel = new GameObject("Panel").AddComponent<TouchPanel>();
 		panel.SetRect(new Rect(0, 0, 480, 320));
@@ -338,7 +338,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void Job14_BulletRendererSharesTheQuad()
+	public void Bullet_renderer_shares_the_quad()
 	{
 		GameObject g = new GameObject("Bullet");
 		BulletRenderer bullet = g.AddComponent<BulletRenderer>();
@@ -353,7 +353,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void Job14_PlayerRenderDrawsBothCamerasOnTheScreen()
+	public void Player_render_draws_both_cameras_on_the_screen()
 	{
 		GameObject g = new GameObject("Display");
 		g.AddComponent<Camera>();
@@ -369,7 +369,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void Job15_StraightScore()
+	public void Straight_score_counts_a_run_of_scores()
 	{
 		StraightScore high = new StraightScore(10f, 2, false);
 		StraightScore low = new StraightScore(10f, 2, true);
@@ -387,7 +387,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void Job15_TextureMgr()
+	public void Texture_manager_grades_and_caches_textures()
 	{
 		TextureMgr textures = TextureMgr.GetInstance();
 		int[] points = { 1099, 1100, 1299, 1300, 1599, 1600, 1999, 2000 };
