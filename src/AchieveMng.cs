@@ -56,7 +56,7 @@ public class AchieveMng : MonoBehaviour
 		int saveCount = 1;
 		for (int i=0; i<num; i++)
 		{
-			float key = float.Parse(records.GetKey(i).ToString());
+			float key = (float)records.GetKey(i);
 
 			PlayerPrefs.SetFloat("record"+saveCount, key);
 			PlayerPrefs.SetString("registerds"+saveCount, records.GetByIndex(i).ToString());

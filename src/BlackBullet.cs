@@ -54,7 +54,7 @@ public class BlackBullet : MonoBehaviour {
 	}
 	private void SetTrail()
 	{
-		TrailRenderer t=(TrailRenderer)mesh.GetComponent<TrailRenderer>();
+		TrailRenderer t=mesh.GetComponent<TrailRenderer>();
 		t.enabled=true;
 		sound.Play();
 	}
@@ -62,13 +62,13 @@ public class BlackBullet : MonoBehaviour {
 	{
 		
 		Vector2 otherPos=new Vector2(CrossHairPositioner.pos.x,CrossHairPositioner.pos.y);
-		float dummySize=0;
+		float correctMagnitude=0;
 		if(Player.IsInvincible()){
 			// While invincible, the hit radius grows by 12; the bullet is then destroyed without
 			// stopping the round.
-			dummySize=12;
+			correctMagnitude=12;
 		}	
-		return (Vector2.Distance(otherPos, curPos) < CrossHairPositioner.GetDist()+dummySize);
+		return (Vector2.Distance(otherPos, curPos) < CrossHairPositioner.GetDist()+correctMagnitude);
 	}
 	
 	bool IsOut()

@@ -112,8 +112,8 @@ public class EmmiterScript : MonoBehaviour {
   Vector3 MakeRandPos() {
     // Random.Range with ints excludes the max, so the random coordinate never equals 598 or 438
     // unless snapped.
-    Vector3 pos = new Vector3((int)Random.Range((int)-120, (int)598), (int)Random.Range((int)-120, (int)438), 0);
-    int ray = Random.Range((int)0, (int)4);
+    Vector3 pos = new Vector3(Random.Range(-120, 598), Random.Range(-120, 438), 0);
+    int ray = Random.Range(0, 4);
 
     switch (ray) {
       case 0:

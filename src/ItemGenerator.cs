@@ -125,9 +125,8 @@ public class ItemGenerator : MonoBehaviour
 				tempPlayerPos.y = 0f;
 
 				// Angle between world -X and the player-to-item direction on the XZ plane.
-				// 57.29578 converts radians to degrees.
-				float dot = Mathf.Acos(Vector3.Dot(new Vector3(-1f, 0f, 0f), (tempItemPos - tempPlayerPos).normalized));
-				float angle = 57.29578f * dot;
+				float radians = Mathf.Acos(Vector3.Dot(new Vector3(-1f, 0f, 0f), (tempItemPos - tempPlayerPos).normalized));
+				float angle = Mathf.Rad2Deg * radians;
 
 				// Acos only gives 0 to 180, so the side on z picks the half-turn. For example, 30
 				// degrees gives 150 or 210.
@@ -147,8 +146,6 @@ public class ItemGenerator : MonoBehaviour
 	private Vector3 MakeRandPos()
 	{
 		// A random point on the 480x320 reference screen, used as GUI pixel position by the item.
-		Vector3 randPos = new Vector3(Random.Range(5, 470), Random.Range(5, 310), 0);
-
-		return randPos;
+		return new Vector3(Random.Range(5, 470), Random.Range(5, 310), 0);
 	}
 }

@@ -4,7 +4,7 @@ public class MeshRotator : MonoBehaviour {
     MeshRenderer meshRenderer;
 
     /// <summary>
-    /// target is static, so calling LooAtTarget on any instance retargets every MeshRotator.
+    /// target is static, so calling LookAtTarget on any instance retargets every MeshRotator.
     /// </summary>
     static Vector3 target;
 
@@ -24,7 +24,7 @@ public class MeshRotator : MonoBehaviour {
         meshRenderer.enabled = enable;
     }
 
-    public void LooAtTarget(Vector3 tgtPos) {
+    public void LookAtTarget(Vector3 tgtPos) {
         target = tgtPos;
     }
 }

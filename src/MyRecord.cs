@@ -94,7 +94,7 @@ public class MyRecord : MonoBehaviour
                     // The name is centred on 0.627 of the width by a 0.27 span, yet drawn 100
                     // pixels wide.
                     x =  (Adjuster.Width(0.627f) - width*0.5f);  
-                    GUI.Label(new Rect(x, y , 100, height), registerds[i].ToString());
+                    GUI.Label(new Rect(x, y , 100, height), registerds[i]);
                 }
             }
         }
@@ -108,7 +108,7 @@ public class MyRecord : MonoBehaviour
 
             if (records.Count > 0)
             {
-                float score = (float)records[0];
+                float score = records[0];
                 // The best time is shown only when above 0.5 seconds.
                 if (score > 0.5f)
                 {

@@ -99,14 +99,14 @@ public class PinkBullet : MonoBehaviour {
     void Move() {
 
         Vector3 lastPos = mesh.transform.position;
-        float jj = eTime/fTime;
+        float progress = eTime/fTime;
         
         // The base position moves along the straight line from spawn to target at speed, in slowed
         // time.
         mesh.transform.position = transform.position + dir * speed * eTime;
-        // The sideways offset is 60·cos·sin of jj·π/2, which is 0 at both ends and peaks at 30
-        // when jj=0.5, while the offset's plane spins 90° across the flight.
-        mesh.transform.position += Quaternion.AngleAxis(jj*90.0f + startAngle, dir) * new Vector3(0.0f, 0.0f, Mathf.Cos(jj*1.570796f) * 60.0f * Mathf.Sin(jj*1.570796f)); 
+        // The sideways offset is 60·cos·sin of progress·π/2, which is 0 at both ends and peaks at
+        // 30 when progress=0.5, while the offset's plane spins 90° across the flight.
+        mesh.transform.position += Quaternion.AngleAxis(progress*90.0f + startAngle, dir) * new Vector3(0.0f, 0.0f, Mathf.Cos(progress*1.570796f) * 60.0f * Mathf.Sin(progress*1.570796f)); 
         mesh.transform.localRotation = Quaternion.FromToRotation(Vector3.up, (mesh.transform.position - lastPos).normalized);
         
         if(!rip) {

@@ -32,8 +32,7 @@ public class Player : MonoBehaviour {
 		cam = wkcam.camera;
 		stage = new Plane(new Vector3(0,1,0),new Vector3(0,-60f,0)) ;
 		
-		Component[] childctrl = GetComponentsInChildren<Animation>() ;
-		ani = childctrl[0] as Animation ;
+		ani = GetComponentsInChildren<Animation>()[0] ;
 
 		death = false ;
 

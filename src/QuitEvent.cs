@@ -28,7 +28,7 @@ public class QuitEvent : MonoBehaviour
 	
 	private void Update ()
 	{
-		if (Input.GetKeyUp(KeyCode.Escape) || Input.GetKeyUp(KeyCode.Escape))
+		if (Input.GetKeyUp(KeyCode.Escape))
 		{
 			// Back toggles the dialog, so a second press closes it. During play the game pauses
 			// as the dialog opens and goes on as it closes, as with Cancel.

@@ -82,7 +82,7 @@ public class RestartScript : MonoBehaviour
 
             if (breakScore) GUI.DrawTexture(new Rect(Adjuster.Width(0.356f), Adjuster.Height(0.6f), Adjuster.Width(0.354f), Adjuster.Height(0.365f)), breakImage);
 
-            GUI.Label(new Rect(Adjuster.Width(0.52f) - recordWidth/2.0f, Adjuster.Height(0.14f), recordWidth, Adjuster.Height(0.13f)), timerScript.GetRecode() + " sec");
+            GUI.Label(new Rect(Adjuster.Width(0.52f) - recordWidth/2.0f, Adjuster.Height(0.14f), recordWidth, Adjuster.Height(0.13f)), timerScript.GetRecord() + " sec");
 
             // The back-key check sits before Draw, so while it is set the retry button is neither
             // drawn nor clicked.
@@ -108,7 +108,7 @@ public class RestartScript : MonoBehaviour
                 Font defaultFont = new Font();
                 fontStyle.font = defaultFont;
 
-                recordWidth = fontStyle.CalcSize(new GUIContent(timerScript.GetRecode() + " sec")).x;
+                recordWidth = fontStyle.CalcSize(new GUIContent(timerScript.GetRecord() + " sec")).x;
             }
 
             // Save runs a single time per result screen, guarded by saveFinish.
@@ -142,7 +142,7 @@ public class RestartScript : MonoBehaviour
     /// </summary>
     void Save()
     {
-        float currentRecord = float.Parse(timerScript.GetRecode(), System.Globalization.CultureInfo.InvariantCulture);
+        float currentRecord = float.Parse(timerScript.GetRecord(), System.Globalization.CultureInfo.InvariantCulture);
       
         Achievements.SendMessage("SetScore", currentRecord);
 

@@ -40,7 +40,7 @@ public class TimerScript : MonoBehaviour
         return fTime;
     }
 
-    public string GetRecode()
+    public string GetRecord()
     {
         return eTime;
     }

@@ -24,14 +24,12 @@ public class TouchPanel : MonoBehaviour {
 
     public float GetSlideX()
     {
-        float tmp = slide_.x;
-        return tmp;
+        return slide_.x;
     }
 
     public float GetSlideY()
     {
-        float tmp = slide_.y;
-        return tmp;
+        return slide_.y;
     }
 
     public void SetSlideX(float x)

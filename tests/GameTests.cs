@@ -95,7 +95,7 @@ public class GameTests : Play
 		Game(true);
 		PlayToTheFirstHit();
 		TimerScript timer = Find("Timer").GetComponent<TimerScript>();
-		string record = timer.GetRecode();
+		string record = timer.GetRecord();
 		Vector3 crash = Find("Player").transform.position;
 		Program.Frame();
 		Assert.Equal(5, Count("Trace(Clone)"));
@@ -105,7 +105,7 @@ public class GameTests : Play
 		Assert.InRange(Find("Trace(Clone)").renderer.material.color.a, 0.29f, 0.31f);
 		Wait(1.6f);
 		Assert.Equal(0, Count("Trace(Clone)") + Count("CrashEffect(Clone)"));
-		Assert.Equal(record, timer.GetRecode());
+		Assert.Equal(record, timer.GetRecord());
 		Assert.NotEqual(crash, Find("Player").transform.position);
 	}
 
@@ -187,7 +187,7 @@ public class GameTests : Play
 		Game(true);
 		PlayToTheFirstHit();
 		Wait(0.6f);
-		string time = Find("Timer").GetComponent<TimerScript>().GetRecode();
+		string time = Find("Timer").GetComponent<TimerScript>().GetRecord();
 		Assert.True(Shows("\"" + time + " sec\""));
 		Assert.True(Shows("new_record"));
 		Assert.Equal(float.Parse(time), PlayerPrefs.GetFloat("record1"));
@@ -311,7 +311,7 @@ public class GameTests : Play
 		GameObject g = new GameObject("Rotator");
 		g.AddComponent<MeshRenderer>();
 		MeshRotator rotator = g.AddComponent<MeshRotator>();
-		rotator.LooAtTarget(new Vector3(0, 0, -10));
+		rotator.LookAtTarget(new Vector3(0, 0, -10));
 		Program.Frame();
 		Vector3 right = g.transform.localRotation * new Vector3(1, 0, 0);
 		Assert.InRange(right.z, -1.01f, -0.99f);
